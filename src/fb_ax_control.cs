@@ -83,6 +83,7 @@ public class CAxControl
 	public unsafe void* RD_1;
 	public UIntPtr TypeRD;
 	public UInt32 LenRD;
+	bool LastReq;
 
 
     public CAxControl()
@@ -95,7 +96,31 @@ public class CAxControl
 	}
 
 
-	public void Process()
+	public unsafe void Process()
 	{
+		Ndr = false;
+		Error = false;
+		Status = 0;
+		UIntPtr words = (UIntPtr)typeof(UInt16[]).TypeHandle.Value;
+		if (TypeSD != words || TypeRD != words || LenSD < 4 || LenRD < 4)
+		{
+			Error = true;
+			Status = 1;
+		}
+		else if (Req && !LastReq)
+		{
+			UInt16[] confirmation = AxMaster.Service(new Span<UInt16>(SD_1, (int)LenSD / 2).ToArray());
+			if (confirmation.Length * 2 > LenRD)
+			{
+				Error = true;
+				Status = 2;
+			}
+			else
+			{
+				confirmation.CopyTo(new Span<UInt16>(RD_1, confirmation.Length));
+				Ndr = true;
+			}
+		}
+		LastReq = Req;
 	}
 }
